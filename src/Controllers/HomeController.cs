@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Campaign.Repository;
+using Campaign.Models;
+using System.Net.Mail;
+using Campaign.Properties;
+
+namespace Campaign.Controllers
+{
+    public class HomeController : Controller
+    {
+        //
+        // GET: /Home/
+
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+
+        #region PayPal Return
+        public ActionResult Process(int id, string success)
+        {
+            switch (success)
+            {
+                case "success":
+                    {
+                        if (id > 1)
+                        {
+                            DonateContext dc = new DonateContext();
+                            DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
+
+                            if (dm.Count == 0)
+                            {
+                                dm.PaymentProgress = DonateState.Paid;
+                                dm.Modified = DateTime.Now;
+                                dm.Count = dm.Count + 1;
+                                dc.SaveChanges();
+
+                                ViewBag.Error = SendEmail(dm);
+                            }
+                        }
+                        break;
+                    }
+                case "cancel":
+                    {
+                        if (id > 1)
+                        {
+                            DonateContext dc = new DonateContext();
+                            DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
+
+                            if (dm.Count == 0)
+                            {
+                                dm.PaymentProgress = DonateState.Cancelled;
+                                dm.Modified = DateTime.Now;
+                                dm.Count = dm.Count + 1;
+                                dc.SaveChanges();
+                            }
+                        }
+                        break;
+                    }
+            }
+            return View("Index");
+        }
+
+        private string SendEmail(DonateModel model)
+        {
+            try
+            {
+                MailMessage oMessage = new MailMessage();
+                SmtpClient oSmtp = new SmtpClient(Settings.Default.SmtpServer);
+                oMessage.From = new MailAddress(Settings.Default.AdminEmail);
+                oMessage.To.Add(Settings.Default.AdminEmail);
+                oMessage.Subject = model.FirstName + " " + model.LastName + " donated!";
+                oMessage.Body = "Donation Information:" + Environment.NewLine + Environment.NewLine;
+                oMessage.Body += "Name: " + model.FirstName + " " + model.LastName + Environment.NewLine;
+                oMessage.Body += "Address1: " + model.Address1 + Environment.NewLine;
+                oMessage.Body += "Address2: " + model.Address2 + Environment.NewLine;
+                oMessage.Body += "City/State/Zip: " + model.City + ", " + model.State + " " + model.Zip + Environment.NewLine;
+                oMessage.Body += "Occupation: " + model.Occupation + Environment.NewLine;
+                oMessage.Body += "Email: " + model.EmailAddress + Environment.NewLine;
+                oMessage.Body += "Donation: " + string.Format("{0:C}", model.Amount) + Environment.NewLine;
+
+                oSmtp.Port = Convert.ToInt32(Settings.Default.SmtpPort);
+                oSmtp.Credentials = new System.Net.NetworkCredential(
+                    Settings.Default.SmtpUser, Settings.Default.SmtpPassword);
+                oSmtp.EnableSsl = Convert.ToBoolean(Settings.Default.SmtpUseSSL);
+                oSmtp.Send(oMessage);
+                return null;
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
+        }
+        #endregion
+    }
+}
