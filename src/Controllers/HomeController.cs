@@ -19,6 +19,33 @@ namespace Campaign.Controllers
             return View();
         }
 
+        [HttpPost]
+        public ActionResult Index(DonateModel model)
+        {
+            if (!ModelState.IsValid)
+            {
+                return View(model);
+            }
+
+            model.Modified = DateTime.Now;
+            DonateContext dc = new DonateContext();
+            dc.DonateModels.AddObject(model);
+            dc.SaveChanges();
+
+            string url = Settings.Default.PayPalCCUrl + "cmd=_xclick"
+                + "&business=" + HttpUtility.UrlEncode(Settings.Default.PayPalEmail)
+                + "&item_name=" + HttpUtility.UrlEncode(Settings.Default.PayPalItemName)
+                + "&amount=" + HttpUtility.UrlEncode(model.Amount.ToString())
+                + "&return=" + HttpUtility.UrlEncode(PayPalReturnUrl(model.Id, "success"))
+                + "&cancel_return=" + HttpUtility.UrlEncode(PayPalReturnUrl(model.Id, "cancel"));
+            return Redirect(url);
+        }
+
+        private string PayPalReturnUrl(int id, string success)
+        {
+            return Url.RouteUrl("PayPal", new { controller = "Home", action = "Process", id = id, success = success }, Request.Url.Scheme);
+        }
+
 
         #region PayPal Return
         public ActionResult Process(int id, string success)
