@@ -14,7 +14,7 @@ namespace Campaign.Tests
 {
     public class DonateTests
     {
-        static DonateModel Donation()
+        internal static DonateModel Donation()
         {
             return new DonateModel { FirstName = "Jane", LastName = "Doe", City = "Austin", Zip = "78701", Amount = 25.50m };
         }

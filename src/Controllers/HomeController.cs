@@ -54,7 +54,7 @@ namespace Campaign.Controllers
             {
                 case "success":
                     {
-                        if (id > 1)
+                        if (id > 0)
                         {
                             DonateContext dc = new DonateContext();
                             DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
@@ -73,7 +73,7 @@ namespace Campaign.Controllers
                     }
                 case "cancel":
                     {
-                        if (id > 1)
+                        if (id > 0)
                         {
                             DonateContext dc = new DonateContext();
                             DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
