@@ -28,9 +28,11 @@ namespace Campaign.Controllers
             }
 
             model.Modified = DateTime.Now;
-            DonateContext dc = new DonateContext();
-            dc.DonateModels.AddObject(model);
-            dc.SaveChanges();
+            using (DonateContext dc = new DonateContext())
+            {
+                dc.DonateModels.AddObject(model);
+                dc.SaveChanges();
+            }
 
             string url = Settings.Default.PayPalCCUrl + "cmd=_xclick"
                 + "&business=" + HttpUtility.UrlEncode(Settings.Default.PayPalEmail)
@@ -56,17 +58,19 @@ namespace Campaign.Controllers
                     {
                         if (id > 0)
                         {
-                            DonateContext dc = new DonateContext();
-                            DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
-
-                            if (dm.Count == 0)
+                            using (DonateContext dc = new DonateContext())
                             {
-                                dm.PaymentProgress = DonateState.Paid;
-                                dm.Modified = DateTime.Now;
-                                dm.Count = dm.Count + 1;
-                                dc.SaveChanges();
+                                DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
 
-                                ViewBag.Error = SendEmail(dm);
+                                if (dm.Count == 0)
+                                {
+                                    dm.PaymentProgress = DonateState.Paid;
+                                    dm.Modified = DateTime.Now;
+                                    dm.Count = dm.Count + 1;
+                                    dc.SaveChanges();
+
+                                    ViewBag.Error = SendEmail(dm);
+                                }
                             }
                         }
                         break;
@@ -75,15 +79,17 @@ namespace Campaign.Controllers
                     {
                         if (id > 0)
                         {
-                            DonateContext dc = new DonateContext();
-                            DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
-
-                            if (dm.Count == 0)
+                            using (DonateContext dc = new DonateContext())
                             {
-                                dm.PaymentProgress = DonateState.Cancelled;
-                                dm.Modified = DateTime.Now;
-                                dm.Count = dm.Count + 1;
-                                dc.SaveChanges();
+                                DonateModel dm = dc.DonateModels.Single(d => d.Id == id);
+
+                                if (dm.Count == 0)
+                                {
+                                    dm.PaymentProgress = DonateState.Cancelled;
+                                    dm.Modified = DateTime.Now;
+                                    dm.Count = dm.Count + 1;
+                                    dc.SaveChanges();
+                                }
                             }
                         }
                         break;
@@ -96,26 +102,28 @@ namespace Campaign.Controllers
         {
             try
             {
-                MailMessage oMessage = new MailMessage();
-                SmtpClient oSmtp = new SmtpClient(Settings.Default.SmtpServer);
-                oMessage.From = new MailAddress(Settings.Default.AdminEmail);
-                oMessage.To.Add(Settings.Default.AdminEmail);
-                oMessage.Subject = model.FirstName + " " + model.LastName + " donated!";
-                oMessage.Body = "Donation Information:" + Environment.NewLine + Environment.NewLine;
-                oMessage.Body += "Name: " + model.FirstName + " " + model.LastName + Environment.NewLine;
-                oMessage.Body += "Address1: " + model.Address1 + Environment.NewLine;
-                oMessage.Body += "Address2: " + model.Address2 + Environment.NewLine;
-                oMessage.Body += "City/State/Zip: " + model.City + ", " + model.State + " " + model.Zip + Environment.NewLine;
-                oMessage.Body += "Occupation: " + model.Occupation + Environment.NewLine;
-                oMessage.Body += "Email: " + model.EmailAddress + Environment.NewLine;
-                oMessage.Body += "Donation: " + string.Format("{0:C}", model.Amount) + Environment.NewLine;
+                using (MailMessage oMessage = new MailMessage())
+                using (SmtpClient oSmtp = new SmtpClient(Settings.Default.SmtpServer))
+                {
+                    oMessage.From = new MailAddress(Settings.Default.AdminEmail);
+                    oMessage.To.Add(Settings.Default.AdminEmail);
+                    oMessage.Subject = model.FirstName + " " + model.LastName + " donated!";
+                    oMessage.Body = "Donation Information:" + Environment.NewLine + Environment.NewLine;
+                    oMessage.Body += "Name: " + model.FirstName + " " + model.LastName + Environment.NewLine;
+                    oMessage.Body += "Address1: " + model.Address1 + Environment.NewLine;
+                    oMessage.Body += "Address2: " + model.Address2 + Environment.NewLine;
+                    oMessage.Body += "City/State/Zip: " + model.City + ", " + model.State + " " + model.Zip + Environment.NewLine;
+                    oMessage.Body += "Occupation: " + model.Occupation + Environment.NewLine;
+                    oMessage.Body += "Email: " + model.EmailAddress + Environment.NewLine;
+                    oMessage.Body += "Donation: " + string.Format("{0:C}", model.Amount) + Environment.NewLine;
 
-                oSmtp.Port = Convert.ToInt32(Settings.Default.SmtpPort);
-                oSmtp.Credentials = new System.Net.NetworkCredential(
-                    Settings.Default.SmtpUser, Settings.Default.SmtpPassword);
-                oSmtp.EnableSsl = Convert.ToBoolean(Settings.Default.SmtpUseSSL);
-                oSmtp.Send(oMessage);
-                return null;
+                    oSmtp.Port = Convert.ToInt32(Settings.Default.SmtpPort);
+                    oSmtp.Credentials = new System.Net.NetworkCredential(
+                        Settings.Default.SmtpUser, Settings.Default.SmtpPassword);
+                    oSmtp.EnableSsl = Convert.ToBoolean(Settings.Default.SmtpUseSSL);
+                    oSmtp.Send(oMessage);
+                    return null;
+                }
             }
             catch (Exception e)
             {
