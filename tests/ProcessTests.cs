@@ -70,12 +70,10 @@ namespace Campaign.Tests
             }
         }
 
-        static int Store()
+        static int Store(HomeController controller)
         {
-            DonateContext dc = new DonateContext();
             DonateModel dm = DonateTests.Donation();
-            dc.DonateModels.AddObject(dm);
-            dc.SaveChanges();
+            controller.Index(dm);
             return dm.Id;
         }
 
@@ -88,7 +86,7 @@ namespace Campaign.Tests
         public void SuccessMarksTheFirstDonationPaidAndMailsTheAdminOnce()
         {
             HomeController controller = Site.Controller();
-            int id = Store();
+            int id = Store(controller);
             using (MailServer server = new MailServer())
             {
                 ViewResult result = (ViewResult)controller.Process(id, "success");
@@ -121,7 +119,7 @@ namespace Campaign.Tests
             HomeController controller = Site.Controller();
             using (MailServer server = new MailServer())
             {
-                controller.Process(Store(), "cancel");
+                controller.Process(Store(controller), "cancel");
 
                 Assert.Equal(DonateState.Cancelled, (DonateState)Stored().PaymentProgress);
                 Assert.Equal(1, Stored().Count);
@@ -135,7 +133,7 @@ namespace Campaign.Tests
             HomeController controller = Site.Controller();
             new MailServer().Dispose();
 
-            controller.Process(Store(), "success");
+            controller.Process(Store(controller), "success");
 
             Assert.Equal(DonateState.Paid, (DonateState)Stored().PaymentProgress);
             Assert.Contains("SmtpException", (string)controller.ViewData["Error"]);
