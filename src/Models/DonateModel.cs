@@ -155,7 +155,7 @@ namespace Campaign.Models
     {
         #region Fields
 
-        private DonateState _t;
+        private DonateState _enumValue;
 
         #endregion
 
@@ -165,11 +165,11 @@ namespace Campaign.Models
         {
             get
             {
-                return (int)_t;
+                return (int)_enumValue;
             }
             set
             {
-                _t = (DonateState)value;
+                _enumValue = (DonateState)value;
             }
         }
 
@@ -177,11 +177,11 @@ namespace Campaign.Models
         {
             get
             {
-                return _t;
+                return _enumValue;
             }
             set
             {
-                _t = value;
+                _enumValue = value;
             }
         }
 
